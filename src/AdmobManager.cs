@@ -107,6 +107,7 @@ public class AdmobManager : MonoBehaviour
     void HandleBannerLoaded(object sender, EventArgs args)
     {
         Debug.Log("AdMob バナーLoaded");
+        StartCoroutine(setBannerBottom());
     }
 
     void HandleBannerFailedToLoad(object sender, AdFailedToLoadEventArgs args)

@@ -62,7 +62,8 @@ namespace UnityEngine
         public static void Frame()
         {
             float now = (float)clock.Elapsed.TotalSeconds;
-            Time.deltaTime = now - Time.time;
+            // As Unity's Time.maximumDeltaTime, a frame advances tweens by a third of a second at most.
+            Time.deltaTime = Math.Min(now - Time.time, 1f / 3f);
             Time.time = now;
             Input.tap = pendingTap;
             Input.key = pendingKey;
@@ -70,6 +71,8 @@ namespace UnityEngine
             pendingKey = null;
             if (Input.tap is Vector2 p) Input.mousePosition = p;
 
+            var due = tasks.ToArray();
+            tasks.Clear();
             var live = Behaviours().ToArray();
             foreach (var m in live)
             {
@@ -83,8 +86,6 @@ namespace UnityEngine
             {
                 if (m.started && m && m.enabled && m.gameObject.activeInHierarchy) m.Send("Update");
             }
-            var due = tasks.ToArray();
-            tasks.Clear();
             foreach (var task in due)
             {
                 bool keep = false;
