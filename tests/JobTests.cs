@@ -45,6 +45,12 @@ public class JobTests : IDisposable
         foreach (var line in lines) Program.Run(line);
     }
 
+    static void TapOn(GameObject target)
+    {
+        var screen = Camera.main.WorldToScreenPoint(target.transform.position);
+        Run(FormattableString.Invariant($"tap {screen.x} {screen.y}"));
+    }
+
     static int Saved(string key) => ES2.Load<int>(key);
     static GameObject[] Clones(string name) => Host.Scene().Where(g => g.name == name + "(Clone)").ToArray();
     static GameObject[] Insects() => Host.Scene().Where(g => g.GetComponent<InsectCtrl>() != null || g.GetComponent<SnailCtrl>() != null).ToArray();
@@ -103,8 +109,7 @@ public class JobTests : IDisposable
         var beetle = Clones("Beetle").Single();
         for (int i = 0; i < 40 && Math.Abs(beetle.transform.position.x) > 2; i++) Run("wait 0.2");
         Assert.InRange(beetle.transform.position.x, -2f, 2f);
-        var screen = Camera.main.WorldToScreenPoint(beetle.transform.position);
-        Run(FormattableString.Invariant($"tap {screen.x} {screen.y}"));
+        TapOn(beetle);
         Assert.Equal(35, Saved(DataKey.DATAKEY_INT_POINT));
         Assert.True(ES2.Load<bool>(DataKey.DATAKEY_BOOL_INSECTS_ + 1));
         Assert.Equal(1, Saved(DataKey.DATAKEY_INT_GALLERYNOTICE));
@@ -123,9 +128,7 @@ public class JobTests : IDisposable
     {
         Start((DataKey.DATAKEY_INTARRAY_SPAWNEDINSECTS, new List<int> { 3, 3 }), (DataKey.DATAKEY_INT_POINT, 999999950),
             (DataKey.DATAKEY_BOOL_INSECTS_ + 3, true), (DataKey.DATAKEY_INT_GALLERYNOTICE, 0));
-        var bee = Clones("Bee")[0];
-        var screen = Camera.main.WorldToScreenPoint(bee.transform.position);
-        Run(FormattableString.Invariant($"tap {screen.x} {screen.y}"));
+        TapOn(Clones("Bee")[0]);
         Assert.Equal(999999999, Saved(DataKey.DATAKEY_INT_POINT));
         Assert.Equal(0, Saved(DataKey.DATAKEY_INT_GALLERYNOTICE));
         Assert.Null(Shown("MainNotice"));
@@ -148,8 +151,8 @@ public class JobTests : IDisposable
     {
         Start();
         var bone = Shown("RootBone");
-        var screen = Camera.main.WorldToScreenPoint(Shown("Plant").transform.position);
-        Run(FormattableString.Invariant($"tap {screen.x} {screen.y}"), "wait 0.1");
+        TapOn(Shown("Plant"));
+        Run("wait 0.1");
         Assert.True(bone.GetComponent<UnityChan.SpringBone>().isAnimated);
         Assert.NotEqual(0f, bone.transform.localEulerAngles.z);
         Run("wait 0.4");

@@ -16,8 +16,6 @@ namespace UnityEngine
         static readonly List<Func<bool>> tasks = new List<Func<bool>>();
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static bool started;
-        static Vector2? pendingTap;
-        static string pendingKey;
 
         /// <summary>Set by Application.Quit: the host stops running frames.</summary>
         public static bool quit;
@@ -65,18 +63,14 @@ namespace UnityEngine
             // As Unity's Time.maximumDeltaTime, a frame advances tweens by a third of a second at most.
             Time.deltaTime = Math.Min(now - Time.time, 1f / 3f);
             Time.time = now;
-            Input.tap = pendingTap;
-            Input.key = pendingKey;
-            pendingTap = null;
-            pendingKey = null;
-            if (Input.tap is Vector2 p) Input.mousePosition = p;
 
             var due = tasks.ToArray();
             tasks.Clear();
             var live = Behaviours().ToArray();
+            bool Runs(MonoBehaviour m) => m && m.enabled && m.gameObject.activeInHierarchy;
             foreach (var m in live)
             {
-                if (!m.started && m && m.enabled && m.gameObject.activeInHierarchy)
+                if (!m.started && Runs(m))
                 {
                     m.started = true;
                     m.Send("Start");
@@ -84,7 +78,7 @@ namespace UnityEngine
             }
             foreach (var m in live)
             {
-                if (m.started && m && m.enabled && m.gameObject.activeInHierarchy) m.Send("Update");
+                if (m.started && Runs(m)) m.Send("Update");
             }
             foreach (var task in due)
             {
@@ -117,13 +111,14 @@ namespace UnityEngine
         /// <summary>A touch at screen pixel x, y (origin bottom left), for one frame.</summary>
         public static void Tap(float x, float y)
         {
-            pendingTap = new Vector2(x, y);
+            Input.tap = new Vector2(x, y);
+            Input.mousePosition = Input.tap.Value;
             Frame();
         }
 
         public static void Key(string key)
         {
-            pendingKey = key;
+            Input.key = key;
             Frame();
         }
 
