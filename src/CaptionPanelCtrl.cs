@@ -66,6 +66,8 @@ public class CaptionPanelCtrl : MonoBehaviour {
         _captionPanel.transform.localScale = Vector3.one;
         // The caption content is created only after the 0.3 s punch finishes.
         _captionPanel.transform.DOPunchScale(Vector3.one * 0.1f, 0.3f, 10, 1).OnComplete(() => {
+            // Nothing is shown when the panel was closed during the punch.
+            if (!_captionPanel.activeSelf) return;
             _captionPanel.transform.localScale = Vector3.one;
 
 
@@ -109,6 +111,7 @@ public class CaptionPanelCtrl : MonoBehaviour {
     {
         _captionPanel.transform.localScale = Vector3.one;
         _captionPanel.transform.DOPunchScale(Vector3.one * 0.1f, 0.3f, 10, 1).OnComplete(() => {
+            if (!_captionPanel.activeSelf) return;
             _captionPanel.transform.localScale = Vector3.one;
 
             if (!ES2.Exists(DataKey.DATAKEY_BOOL_FLOWERSGALLERY_ + Num))
@@ -117,6 +120,7 @@ public class CaptionPanelCtrl : MonoBehaviour {
 
                 int notice = ES2.Load<int>(DataKey.DATAKEY_INT_GALLERYNOTICE);
                 notice--;
+                notice = Mathf.Clamp(notice, 0, 9999);
                 ES2.Save(notice, DataKey.DATAKEY_INT_GALLERYNOTICE);
             }
 

@@ -63,7 +63,7 @@ public class InsectCtrl : MonoBehaviour
         SetMovePosition();
         _myTweenSequence = DOTween.Sequence();
         //移動終了地点でもう一度スタート
-        float moveTimer = Random.Range(_moveDuration * 0.9f, _moveDuration + 1.1f);
+        float moveTimer = Random.Range(_moveDuration * 0.9f, _moveDuration * 1.1f);
         _myTweenSequence.Append(transform.DOJump(GoalPosition, _junpIntensity, _moveJumpNum, moveTimer, false)
             .SetEase(_easeType).OnComplete(() =>
             {

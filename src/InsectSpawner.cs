@@ -52,6 +52,8 @@ public class InsectSpawner : MonoBehaviour
         {
             //単位時間を超えて経過してしまった場合その量を生成
             _spawnNum = (PlayerStats.InstancePlayerStats._insectSpawnCount) / _insectSpawnTime;
+            // The seed may have changed since Awake, as in SpawnInsectByAdButton.
+            _flowerType = ES2.Exists(DataKey.DATAKEY_INT_SEEDNUM) ? ES2.Load<int>(DataKey.DATAKEY_INT_SEEDNUM) : 0;
             Debug.Log("ムシ生成数" + _spawnNum);
             while (_spawnNum > 0)
             {

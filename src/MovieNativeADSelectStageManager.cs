@@ -137,6 +137,11 @@ public class MovieNativeADSelectStageManager : SingletonMonoBehaviour<MovieNativ
 
     void OnDestroy()
     {
+        // A duplicate leaves the shared utility to the kept instance.
+        if (this != SingletonMonoBehaviour<MovieNativeADSelectStageManager>.Instance)
+        {
+            return;
+        }
         adMovieNativeUtil.disposeResource();
     }
 

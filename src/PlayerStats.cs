@@ -226,6 +226,8 @@ public class PlayerStats : MonoBehaviour
         else
         {
             GetGrowth(false);
+            // The time counted here is saved so the next GrowthUpadate doesn't count it again.
+            ES2.Save(TimeTool.getNowUnixTime(), DataKey.DATAKEY_INT_LASTUNIXTIME);
         }
     }
 }

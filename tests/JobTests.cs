@@ -72,6 +72,9 @@ public class JobTests : IDisposable
         ES2.Save(HourAgo, DataKey.DATAKEY_INT_LASTUNIXTIME);
         Run("pause");
         Assert.InRange(Saved(DataKey.DATAKEY_INT_LASTUNIXTIME), TimeTool.getNowUnixTime() - 1, TimeTool.getNowUnixTime());
+        ES2.Save(HourAgo, DataKey.DATAKEY_INT_LASTUNIXTIME);
+        Run("resume", "wait 1.2");
+        Assert.InRange(stats._adMovieCount, 7200, 7210);
     }
 
     [Fact]
@@ -92,13 +95,19 @@ public class JobTests : IDisposable
     [Fact]
     public void SavedInsectsReturnByIdAndAFullCounterSpawnsUpToFive()
     {
-        Start((DataKey.DATAKEY_INTARRAY_SPAWNEDINSECTS, new List<int> { 4, 3 }), (DataKey.DATAKEY_INT_INSECTSPAWNCOUNT, 6000), (DataKey.DATAKEY_INT_SEEDNUM, 1));
+        ES2.Save(new List<int> { 4, 0 }, DataKey.DATAKEY_INTARRAY_SPAWNEDINSECTS);
+        ES2.Save(6000, DataKey.DATAKEY_INT_INSECTSPAWNCOUNT);
+        Scene.Build();
+        Host.StartScene();
+        ES2.Save(2, DataKey.DATAKEY_INT_SEEDNUM);
+        Host.Frame();
         Assert.Single(Clones("Snail"));
-        Assert.Single(Clones("Bee"));
+        Assert.Single(Clones("Ladybug"));
         Assert.Equal(5, Insects().Length);
         var saved = ES2.LoadList<int>(DataKey.DATAKEY_INTARRAY_SPAWNEDINSECTS);
-        Assert.Equal(new[] { 4, 3 }, saved.Take(2));
+        Assert.Equal(new[] { 4, 0 }, saved.Take(2));
         Assert.Equal(5, saved.Count);
+        Assert.All(saved.Skip(2), id => Assert.InRange(id, 2, 3));
         Assert.Equal((0, 0), (PlayerStats.InstancePlayerStats._insectSpawnCount, Saved(DataKey.DATAKEY_INT_INSECTSPAWNCOUNT)));
     }
 
@@ -197,7 +206,7 @@ public class JobTests : IDisposable
         Assert.Equal("30 Pt", Shown("PointLabel").GetComponent<Text>().text);
         Assert.True(Clones("Beetle").Single().GetComponent<InsectCtrl>()._touched);
         Assert.Equal(0, Saved(DataKey.DATAKEY_INT_GALLERYNOTICE));
-        Run("press Gallery ClosePanel", "press Gallery SetFlower 0", "wait 0.4");
+        Run("press Gallery ClosePanel", "press Gallery OpenPanel", "press Gallery SetFlower 0", "wait 0.4");
         Assert.Empty(Clones("Beetle"));
         var pot = Clones("SquarePot").Single();
         Assert.Equal("SquarePot2", pot.transform.Find("Pot").GetComponent<SpriteRenderer>().sprite.name);
@@ -235,7 +244,12 @@ public class JobTests : IDisposable
     public void NativeAdIsPlacedHiddenShownAndReset()
     {
         Start();
-        Run("wait 0.1", "press NativeAdSetting hideNativeMovieAd", "press NativeAdSetting showNativeMovieAd", "wait 0.1", "press NativeAdManager resetNativeMovieAD");
+        Run("wait 0.1", "press NativeAdSetting hideNativeMovieAd", "press NativeAdSetting showNativeMovieAd", "wait 0.1");
+        var second = new GameObject("NativeAdManager2");
+        second.AddComponent<MovieNativeADSelectStageManager>();
+        UnityEngine.Object.Destroy(second);
+        Assert.DoesNotContain("[ads] native ad disposed", output.ToString());
+        Run("press NativeAdManager resetNativeMovieAD");
         var plays = "[ads] native ad plays in (x:135.00, y:663.38, width:810.00, height:455.62)";
         Assert.Equal(3, output.ToString().Split(plays).Length - 1);
         Assert.Contains("[ads] native ad hidden", output.ToString());
