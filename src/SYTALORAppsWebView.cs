@@ -35,7 +35,7 @@ public class SYTALORAppsWebView : MonoBehaviour
         _webView = new GameObject("UniWebView").AddComponent<UniWebView>();
         _webView.Load("http://apps.example/apps/ios/apps_ios.html");
         // The view sits below the 80-unit header, shifted down by half the spare height.
-        _webView.Frame = new Rect(0, (float)(80 * scale + (ofsetY / 2)), Screen.width, Screen.height - (80 * scale) - ofsetY);
+        _webView.Frame = new Rect(0, 80 * scale + (ofsetY / 2), Screen.width, Screen.height - (80 * scale) - ofsetY);
         _webView.Hide(false, UniWebViewTransitionEdge.None, 0.4f);
     }
 
