@@ -80,18 +80,18 @@ public class MovieNativeADSelectStageManager : SingletonMonoBehaviour<MovieNativ
             scale = scaleY;
         }
 
-        float ofsetY;
+        float offset;
         // Wider than 640:1136 means scale follows height and half the spare width shifts x;
         // otherwise half the spare height shifts y.
         if (scaleX > scaleY)
         {
-            ofsetY = Screen.width - (640 * scaleY);
-            adMovieNativeUtil.setMovieNativeAdView(80 * scale + (ofsetY / 2), 250 * scale, 480 * scale, 270 * scale);
+            offset = Screen.width - (640 * scaleY);
+            adMovieNativeUtil.setMovieNativeAdView(80 * scale + (offset / 2), 250 * scale, 480 * scale, 270 * scale);
         }
         else
         {
-            ofsetY = Screen.height - (1136 * scaleX);
-            adMovieNativeUtil.setMovieNativeAdView(80 * scale, 250 * scale + (ofsetY / 2), 480 * scale, 270 * scale);
+            offset = Screen.height - (1136 * scaleX);
+            adMovieNativeUtil.setMovieNativeAdView(80 * scale, 250 * scale + (offset / 2), 480 * scale, 270 * scale);
         }
 
         adMovieNativeUtil.playMovieNativeAdView();
@@ -111,16 +111,16 @@ public class MovieNativeADSelectStageManager : SingletonMonoBehaviour<MovieNativ
             scale = scaleY;
         }
 
-        float ofsetY;
+        float offset;
         if (scaleX > scaleY)
         {
-            ofsetY = Screen.width - (640 * scaleY);
-            adMovieNativeUtil.setMovieNativeAdView(80 * scale + (ofsetY / 2), 250 * scale, 480 * scale, 270 * scale);
+            offset = Screen.width - (640 * scaleY);
+            adMovieNativeUtil.setMovieNativeAdView(80 * scale + (offset / 2), 250 * scale, 480 * scale, 270 * scale);
         }
         else
         {
-            ofsetY = Screen.height - (1136 * scaleX);
-            adMovieNativeUtil.setMovieNativeAdView(80 * scale, 250 * scale + (ofsetY / 2), 480 * scale, 270 * scale);
+            offset = Screen.height - (1136 * scaleX);
+            adMovieNativeUtil.setMovieNativeAdView(80 * scale, 250 * scale + (offset / 2), 480 * scale, 270 * scale);
         }
         
         adMovieNativeUtil.playMovieNativeAdView();
