@@ -14,12 +14,12 @@ using Xunit;
 /// Each test starts the example's scene on a fresh save folder and drives it with the example's
 /// commands, reading the saves, the scene and what the game prints.
 /// </summary>
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
     readonly StringWriter output = new StringWriter();
     static int HourAgo => TimeTool.getNowUnixTime() - 3600;
 
-    public JobTests()
+    public GameTests()
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
         Console.SetOut(output);
